@@ -293,20 +293,20 @@ namespace SDEChanges
             }
             finally 
             {
-                if (CurDiff != null) Marshal.ReleaseComObject(CurDiff);
+                if (CurDiff != null) ReleaseComObject(CurDiff);
                 CurDiff = null;
                 if (CurRow != null) 
                 {
-                    Marshal.ReleaseComObject(CurRow);
+                    ReleaseComObject(CurRow);
                     CurRow = null;
                 }
-                if (HistoricalTarget != null) Marshal.ReleaseComObject(HistoricalTarget);
+                if (HistoricalTarget != null) ReleaseComObject(HistoricalTarget);
                 HistoricalTarget = null;
-                if (HistoricalSource != null) Marshal.ReleaseComObject(HistoricalSource);
+                if (HistoricalSource != null) ReleaseComObject(HistoricalSource);
                 HistoricalSource = null;
-                if (HWSpaceTarget != null) Marshal.ReleaseComObject(HWSpaceTarget);
+                if (HWSpaceTarget != null) ReleaseComObject(HWSpaceTarget);
                 HWSpaceTarget = null;
-                if (HWSpaceSource != null) Marshal.ReleaseComObject(HWSpaceSource);
+                if (HWSpaceSource != null) ReleaseComObject(HWSpaceSource);
                 HWSpaceSource = null;
 
                 // Forcing a collection after releasing the COM references helps free the
@@ -472,9 +472,9 @@ namespace SDEChanges
                     //Kui muutunud objekt ei olnud tegelikult muutunud, jätame järgmisele muutunud objektile vaatamise.
                     if (!AttributesChanged)
                     {
-                        if (OldFeature != null) Marshal.ReleaseComObject(OldFeature);
+                        if (OldFeature != null) ReleaseComObject(OldFeature);
                         OldFeature = null;
-                        Marshal.ReleaseComObject(CurFeature);
+                        ReleaseComObject(CurFeature);
                         CurFeature = null;
                         continue;
                     } 
@@ -552,11 +552,11 @@ namespace SDEChanges
                 }
                 i++;
 
-                Marshal.ReleaseComObject(NewFeature);
+                ReleaseComObject(NewFeature);
                 NewFeature = null;
-                if (OldFeature != null) Marshal.ReleaseComObject(OldFeature);
+                if (OldFeature != null) ReleaseComObject(OldFeature);
                 OldFeature = null;
-                Marshal.ReleaseComObject(CurFeature);
+                ReleaseComObject(CurFeature);
                 CurFeature = null;
                 
                 // Progress is the fraction of listed OIDs processed; skipped unchanged updates
@@ -565,9 +565,9 @@ namespace SDEChanges
                 Application.DoEvents();
                 
             }
-            Marshal.ReleaseComObject(OutWSpace);
+            ReleaseComObject(OutWSpace);
             OutWSpace = null;
-            Marshal.ReleaseComObject(OutFC);
+            ReleaseComObject(OutFC);
             OutFC = null;
 
             System.GC.Collect();
@@ -642,9 +642,9 @@ namespace SDEChanges
         {
             Type WSpaceFactType;
             if (Name.EndsWith(".gdb")) 
-                WSpaceFactType = Type.GetTypeFromProgID("esriDataSourcesGDB.FileGDBWorkspaceFactory");
+                WSpaceFactType = typeof(ESRI.ArcGIS.DataSourcesGDB.FileGDBWorkspaceFactoryClass);
             else if (Name.EndsWith(".mdb")) 
-                WSpaceFactType = Type.GetTypeFromProgID("esriDataSourcesGDB.AccessWorkspaceFactory");
+                WSpaceFactType = typeof(ESRI.ArcGIS.DataSourcesGDB.AccessWorkspaceFactoryClass);
             else
             {
                 ErrorMessage("Tundmatu geoandmebaasi tüüp");
@@ -879,6 +879,15 @@ namespace SDEChanges
                 }
                 return NewFeatureClass;
             }
+        }
+
+        /// <summary>
+        /// Only a COM object holds a reference count to give back; a managed host object is left
+        /// to the collector.
+        /// </summary>
+        private void ReleaseComObject(Object O)
+        {
+            if (Marshal.IsComObject(O)) Marshal.ReleaseComObject(O);
         }
 
         /// <summary>

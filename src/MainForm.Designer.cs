@@ -28,7 +28,7 @@ namespace SDEChanges
     /// </summary>
     private void InitializeComponent()
     {
-      System.Windows.Forms.ComponentResourceManager resources = new System.Windows.Forms.ComponentResourceManager(typeof(MainForm));
+      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
       this.CalculateButton = new System.Windows.Forms.Button();
       this.StartDatePicker = new System.Windows.Forms.DateTimePicker();
       this.CLabel = new System.Windows.Forms.Label();
