@@ -27,7 +27,6 @@ namespace SDEChanges
                 }
                 return true;
             }
-            System.Console.WriteLine("Litsentsi ei saadud.");
             return false;
         }
 
