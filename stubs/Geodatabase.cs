@@ -541,9 +541,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public IRow GetRow(int OID)
         {
-            State Row;
-            if (!StatesAt(null).TryGetValue(OID, out Row)) throw Com.Error("Objekti OID=" + OID + " ei ole");
-            return FeatureOf(Row);
+            return new VersionTable(this, null).GetRow(OID);
         }
     }
 

@@ -31,15 +31,15 @@ namespace SDEChanges.Tests
             {
                 string Sde = Path.Combine(NewDir(), "test.sde");
                 File.WriteAllText(Path.Combine(Directory.CreateDirectory(Sde).FullName, "connection.properties"), "SERVER=srv\nUSER=kasutaja\n");
-                string Roads = Class(Path.Combine(Sde, "NET"), "DB.OWNER.ROADS", "OID:OID\tNAME:String\tETAK_ID:Integer\tSHAPE:Geometry:Point\tGDB_FROM_DATE:Date\tGDB_TO_DATE:Date");
+                string NetRoads = Class(Path.Combine(Sde, "NET"), "DB.OWNER.ROADS", "OID:OID\tNAME:String\tETAK_ID:Integer\tSHAPE:Geometry:Point\tGDB_FROM_DATE:Date\tGDB_TO_DATE:Date");
                 MainForm F = Shown();
-                Assert.Empty(Click(F, "FeatureClassButton", Path.Combine(Sample, "GIS.TEED.tsv")));
+                Assert.Empty(Click(F, "FeatureClassButton", Roads));
                 Assert.Equal("gisserver:gis--GIS.TEED", Get<Label>(F, "FeatureClassLabel").Text);
                 Assert.Equal(new[] { "OBJECTID", "ETAK_ID", "NIMI", "LAIUS", "MARKUS", "SHAPE" }, Get<ListView>(F, "AttrListView").Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.All(Get<ListView>(F, "AttrListView").Items.Cast<ListViewItem>(), i => Assert.True(i.Checked));
                 Assert.Equal("ETAK_ID", Get<ComboBox>(F, "KeyAttrCombo").SelectedItem);
 
-                Click(F, "FeatureClassButton", Roads);
+                Click(F, "FeatureClassButton", NetRoads);
                 Assert.Equal("srv:kasutaja--NET/ROADS", Get<Label>(F, "FeatureClassLabel").Text);
                 Assert.Equal("ETAK_ID", Get<ComboBox>(F, "KeyAttrCombo").SelectedItem);
                 F.Close();
@@ -111,7 +111,7 @@ namespace SDEChanges.Tests
             Run(() =>
             {
                 MainForm F = Shown();
-                Click(F, "FeatureClassButton", Path.Combine(Sample, "GIS.TEED.tsv"));
+                Click(F, "FeatureClassButton", Roads);
                 ListView Attributes = Get<ListView>(F, "AttrListView");
                 Click(F, "AttrClearAllButton");
                 Assert.All(Attributes.Items.Cast<ListViewItem>(), i => Assert.False(i.Checked));
@@ -144,10 +144,7 @@ namespace SDEChanges.Tests
             Run(() =>
             {
                 string Dir = NewDir();
-                MainForm F = Shown();
-                Click(F, "FeatureClassButton", Path.Combine(Sample, "GIS.TEED.tsv"));
-                Click(F, "OutDatabaseButton", Path.Combine(Dir, "muutused.gdb"));
-                Get<DateTimePicker>(F, "StartDatePicker").Value = new DateTime(2026, 2, 1);
+                MainForm F = Ready(Path.Combine(Dir, "muutused.gdb"), Roads);
                 Get<CheckBox>(F, "InsertCheckBox").Checked = true;
                 Get<CheckBox>(F, "DeleteCheckBox").Checked = true;
                 Assert.Empty(Click(F, "CalculateButton"));

@@ -11,18 +11,6 @@ namespace SDEChanges.Tests
     /// <summary>The rules and error paths that the jobs rest on.</summary>
     public class RuleTests
     {
-        /// <summary>A shown form with the class and a new database picked, the period from 1 Feb 2026 up to now.</summary>
-        static MainForm Ready(string Db, string ClassFile)
-        {
-            MainForm F = Shown();
-            Click(F, "FeatureClassButton", ClassFile);
-            Click(F, "OutDatabaseButton", Db);
-            Get<DateTimePicker>(F, "StartDatePicker").Value = new DateTime(2026, 2, 1);
-            return F;
-        }
-
-        static readonly string Roads = Path.Combine(Sample, "GIS.TEED.tsv");
-
         [Fact]
         public void CalculateButton_ChecksInputsInOrder()
         {

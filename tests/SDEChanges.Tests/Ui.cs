@@ -43,6 +43,18 @@ namespace SDEChanges.Tests
             return F;
         }
 
+        /// <summary>A shown form with the class and a new database picked, the period from 1 Feb 2026 up to now.</summary>
+        public static MainForm Ready(string Db, string ClassFile)
+        {
+            MainForm F = Shown();
+            Click(F, "FeatureClassButton", ClassFile);
+            Click(F, "OutDatabaseButton", Db);
+            Get<DateTimePicker>(F, "StartDatePicker").Value = new DateTime(2026, 2, 1);
+            return F;
+        }
+
+        public static readonly string Roads = Path.Combine(Sample, "GIS.TEED.tsv");
+
         public static T Get<T>(object Owner, string Name)
         {
             return (T)Owner.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Owner);
