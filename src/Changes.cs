@@ -158,7 +158,7 @@ namespace SDEChanges
 
         /// <summary>
         /// Returns the OIDs of features that differ between the start-date version and the default
-        /// version or end-date version, or null when none were found.
+        /// version or end-date version, or null when none were found or the search failed.
         /// </summary>
         public List<int> FindChanges(ChangeType Type)
         {   
@@ -283,13 +283,15 @@ namespace SDEChanges
             }
             catch (COMException err)
             {
-                // On error the method falls through and returns the OIDs collected so far,
-                // possibly an empty list, so Calculate still exports a partial result.
+                // On error null is returned, as when nothing is found, so Calculate exports no
+                // partial result.
                 ErrorMessage("{2} objektide leidmisel ilmnes tõsine jama. Kood:{0} \n {1}", err.ErrorCode, err.Message, ChangeName);
+                OIDList = null;
             }
             catch (Exception err)
             {
                 ErrorMessage("{1} objektide leidmisel ilmnes muuu jama! \n {0}", err.Message, ChangeName);
+                OIDList = null;
             }
             finally 
             {
@@ -339,6 +341,7 @@ namespace SDEChanges
                 UnionGeomCol.AddGeometry(TempFeat.Shape, ref GeomIDX, ref GeomIDX);
                 TempFeat = FCur.NextFeature();
             }
+            ReleaseComObject(FCur);
 
             ITopologicalOperator Unioner = new PolygonClass();
             Unioner.ConstructUnion(UnionizerGeom as IEnumGeometry);
@@ -626,7 +629,7 @@ namespace SDEChanges
                 return "XY"; //Muutunud on X või Y
             else
             {
-                if (NewPoint.Z == OldPoint.Z)
+                if (NewPoint.Z == OldPoint.Z || (Double.IsNaN(NewPoint.Z) && Double.IsNaN(OldPoint.Z)))
                     return "=="; //Z ja X,Y on identsed!
                 else
                     return "Z"; //Ainult z muutus

@@ -143,6 +143,9 @@ namespace SDEChanges
       StartDatePicker.MaxDate = System.DateTime.Now;
       EndDatePicker.Value = System.DateTime.Now;
       EndDatePicker.MaxDate = System.DateTime.Now;
+      // Only a date that the user picks counts as selected, not the one set here.
+      StartDateSelected = false;
+      EndDateSelected = false;
       EndTimeZeroButton.Enabled = false;
       EndDatePicker.Enabled = false;
       // Checking this box raises CheckedChanged. That sets Change.UseDefaultVersion to true, so
@@ -176,10 +179,6 @@ namespace SDEChanges
       IGxObject gxObj = gxEnum.Next();
       IGxDataset gxDS = (IGxDataset)gxObj; 
       IFeatureClass ifc = (IFeatureClass)gxDS.Dataset;
-      // The class is stored before the archiving check. If the check fails, FeatureClassSelected
-      // stays unset, so Calculate remains blocked.
-      InputFeature.FeatureClass = ifc;
-
       IArchivableObject archiveObject = (IArchivableObject)ifc;
       if (!archiveObject.IsArchiving)
       {
@@ -187,6 +186,9 @@ namespace SDEChanges
            MessageBoxButtons.OK, MessageBoxIcon.Error);
         return;
       }
+      // The class is stored only after the archiving check, so a rejected class leaves the earlier
+      // selection and field lists as they were.
+      InputFeature.FeatureClass = ifc;
 
       IDataset gxDataset = gxDS.Dataset;
       IWorkspace iWS = gxDataset.Workspace;

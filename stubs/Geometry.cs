@@ -86,7 +86,8 @@ namespace ESRI.ArcGIS.Geometry
 
         public double X { get { return Geom.Coordinate.X; } }
         public double Y { get { return Geom.Coordinate.Y; } }
-        public double Z { get { return double.IsNaN(Geom.Coordinate.Z) ? 0 : Geom.Coordinate.Z; } }
+        /// <summary>NaN where the shape has no Z values.</summary>
+        public double Z { get { return Geom.Coordinate.Z; } }
 
         public int PointCount { get { return Geom.NumPoints; } }
 

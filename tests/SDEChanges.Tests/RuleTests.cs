@@ -99,6 +99,12 @@ namespace SDEChanges.Tests
                 var Updated = Rows(Path.Combine(Db, "POINTS_muudetud.tsv"));
                 Assert.Equal(new[] { "XY", "Z", "==" }, Updated.Select(r => r["SHAPE_vana"]));
                 Assert.Equal(new[] { "c2", "c" }, new[] { Updated[2]["OWNER__NAME"], Updated[2]["OWNER__NAME_vana"] });
+
+                // Without Z values, an unmoved point is unchanged.
+                Click(F, "FeatureClassButton", Class(Path.Combine(Dir, "x.sde"), "FLAT", "OBJECTID:OID\tNAME:String\tSHAPE:Geometry:Point\tGDB_FROM_DATE:Date\tGDB_TO_DATE:Date",
+                    "1\ta\tPOINT (1 1)\t" + Old, "1\tb\tPOINT (1 1)\t" + New));
+                Assert.Empty(Click(F, "CalculateButton"));
+                Assert.Equal("==", Rows(Path.Combine(Db, "FLAT_muudetud.tsv")).Single()["SHAPE_vana"]);
                 F.Close();
             });
         }
@@ -130,6 +136,14 @@ namespace SDEChanges.Tests
                 Assert.Equal("", Get<Label>(F, "FeatureClassLabel").Text);
                 Assert.Equal(new[] { "Nähtusklass on valimata!" }, Click(F, "CalculateButton"));
                 F.Close();
+
+                // A rejected class leaves the earlier one in place.
+                string Db = Path.Combine(NewDir(), "a.gdb");
+                F = Ready(Db, Roads);
+                Click(F, "FeatureClassButton", Path.Combine(Sample, "GIS.JOED.tsv"));
+                Assert.Empty(Click(F, "CalculateButton"));
+                Assert.Equal(5, Rows(Path.Combine(Db, "TEED_muudetud.tsv")).Count);
+                F.Close();
             });
         }
 
@@ -155,6 +169,7 @@ namespace SDEChanges.Tests
                 Get<TextBox>(F, "FilterTextBox").Text = "NIMI =";
                 Click(F, "OutDatabaseButton", Path.Combine(Dir, "e.gdb"));
                 Assert.StartsWith("Muutunud objektide leidmisel ilmnes tõsine jama.", Click(F, "CalculateButton")[0]);
+                Assert.False(Directory.Exists(Path.Combine(Dir, "e.gdb")));
                 F.Close();
             });
         }
