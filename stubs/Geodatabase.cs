@@ -357,7 +357,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public ITable OpenTable(string Name)
         {
-            return OpenFeatureClass(Name);
+            return new VersionTable(OpenFeatureClass(Name), null);
         }
 
         public IFeatureClass CreateFeatureClass(string Name, IFields Fields, UID CLSID, UID EXTCLSID, esriFeatureType FeatureType, string ShapeFieldName, string ConfigKeyword)
@@ -418,7 +418,7 @@ namespace ESRI.ArcGIS.Geodatabase
     }
 
     /// <summary>A class file: its header gives the fields, each further line a row (a state, where the class is archived).</summary>
-    public class FeatureClass : IFeatureClass, IDataset, IGeoDataset, IArchivableObject, ITable
+    public class FeatureClass : IFeatureClass, IDataset, IGeoDataset, IArchivableObject
     {
         private const string DateFormat = "yyyy-MM-dd HH:mm:ss";
         private readonly string File;
@@ -537,11 +537,6 @@ namespace ESRI.ArcGIS.Geodatabase
             Feature New = new Feature(this, Enumerable.Repeat((object)DBNull.Value, FieldSet.FieldCount).ToArray());
             New.Values[OIDIndex] = States.Count + 1;
             return New;
-        }
-
-        public IRow GetRow(int OID)
-        {
-            return new VersionTable(this, null).GetRow(OID);
         }
     }
 
