@@ -229,12 +229,12 @@ namespace SDEChanges
             {
                 //Get the source and target versions. The source version holds initial data of a period,
                 //the target version holds the changed data.
-                HistoricalSource = InputData.WSpace.FindHistoricalVersionByTimeStamp((object)StartDate); //Alguskuupäev
+                HistoricalSource = InputData.WSpace.FindHistoricalVersionByTimeStamp(StartDate); //Alguskuupäev
                 //Lõppkuupäev võib olla määramata, siis võrdleme aktuaalse versiooniga.
                 if (UseDefaultVersion)
                     HistoricalTarget = InputData.WSpace.FindHistoricalVersionByName(InputData.WSpace.DefaultMarkerName);
                 else
-                    HistoricalTarget = InputData.WSpace.FindHistoricalVersionByTimeStamp((object)EndDate); 
+                    HistoricalTarget = InputData.WSpace.FindHistoricalVersionByTimeStamp(EndDate); 
                 
                 HWSpaceSource = (IFeatureWorkspace)HistoricalSource;
                 HWSpaceTarget = (IFeatureWorkspace)HistoricalTarget;
@@ -875,7 +875,7 @@ namespace SDEChanges
             {
                 IFeatureClass NewFeatureClass = null;
                 try {
-                    NewFeatureClass = pFWS.CreateFeatureClass(Name, RFields, (ESRI.ArcGIS.esriSystem.UID) new ESRI.ArcGIS.esriSystem.UIDClass() { Value = "esriGeoDatabase.Feature" },
+                    NewFeatureClass = pFWS.CreateFeatureClass(Name, RFields, new UIDClass() { Value = "esriGeoDatabase.Feature" },
                         null, esriFeatureType.esriFTSimple, ShapeFieldName, "");
                 } catch (COMException err) {
                     ErrorMessage("Viga nähtusklassi loomisel. Kood:{0} \n {1}", err.ErrorCode, err.Message);

@@ -273,13 +273,13 @@ namespace SDEChanges
       if (((DateTimePicker)Sender).Value != System.DateTime.Now) StartDateSelected = true;
       // The start date is copied on every change, including changes made by code and the midnight
       // button.
-      Change.StartDate = Convert.ToDateTime(((DateTimePicker)Sender).Value);
+      Change.StartDate = ((DateTimePicker)Sender).Value;
     }
 
     private void EndDatePicker_ValueChanged(object sender, EventArgs e)
     {
       if (((DateTimePicker)sender).Value != System.DateTime.Now) EndDateSelected = true;
-      Change.EndDate = Convert.ToDateTime(((DateTimePicker)sender).Value);
+      Change.EndDate = ((DateTimePicker)sender).Value;
     }
 
     private void StartTimeZeroButton_Click(object sender, EventArgs e)
