@@ -198,7 +198,7 @@ namespace SDEChanges
                     break;
             }
 
-            AppMainForm.ProgressBar.Value = 0;
+            AppMainForm.ProgressBar.Value = AppMainForm.ProgressBar.Minimum;
 
             // With a spatial filter layer, only features intersecting the union of its shapes are
             // compared; the attribute where clause applies in both cases.
@@ -380,7 +380,7 @@ namespace SDEChanges
             }
 
             StatusMsg("{0} objektide väljastamine...", ChangeName);
-            AppMainForm.ProgressBar.Value = 0;
+            AppMainForm.ProgressBar.Value = AppMainForm.ProgressBar.Minimum;
 
             IWorkspace OutWSpace = this.CreateWorkspace(OutDBPath, OutDBName);
             if (OutWSpace == null) return -1;
