@@ -658,8 +658,7 @@ namespace SDEChanges
             {
                 IWorkspaceName WSpaceNm = WSFact.Create(Path, Name, null, 0);
                 IName aName = (IName)WSpaceNm;
-                IWorkspace ws = (IWorkspace)aName.Open();
-                return ws;
+                return (IWorkspace)aName.Open();
             }
             catch (COMException)
             {
@@ -828,10 +827,8 @@ namespace SDEChanges
                 }
             }
 
-            IFields Fields2;
             IField CurField2;
             IDataset WSpaceDataset = (IDataset)Workspace;
-            Fields2 = Fields;
 
             IFieldChecker FieldsCheck = new FieldCheckerClass();
             IEnumFieldError FieldError = null;
@@ -840,14 +837,14 @@ namespace SDEChanges
             FieldsCheck.ValidateWorkspace = Workspace;
             // Validation adjusts names and properties for the target workspace; RFields is what is
             // used to create the class, and the errors are only logged to the console.
-            FieldsCheck.Validate(Fields2, out FieldError, out RFields);
+            FieldsCheck.Validate(Fields, out FieldError, out RFields);
             IFieldError EnumErr = null;
             if (FieldError != null)
             {
                 FieldError.Reset();
                 while ((EnumErr = FieldError.Next()) != null)
                 {
-                    IField ErrField = Fields2.get_Field(EnumErr.FieldIndex);
+                    IField ErrField = Fields.get_Field(EnumErr.FieldIndex);
                     System.Console.WriteLine("Field '{0}': Error '{1}'", ErrField.Name, EnumErr.FieldError);
                 }
             }

@@ -73,14 +73,11 @@ namespace SDEChanges
         public void GetFieldInfo()
         {
             IField field;
-            string fieldName;
 
             FldLst.Clear();
 
-            foreach (string s in FieldNameList)
+            foreach (string fieldName in FieldNameList)
             {
-                fieldName = s;
-
                 field = FC.Fields.get_Field(FC.Fields.FindField(fieldName));
                 FldLst.Add(field);
             }

@@ -325,7 +325,6 @@ namespace SDEChanges
       // existing one.
       if (!gxDialog.DoModalSave(0)) return;
 
-      IGxObject gxObj = (IGxObject)gxDialog.FinalLocation; 
       OutDatabaseLabel.Text = gxDialog.FinalLocation.FullName + "\\" + gxDialog.Name;
       OutDatabaseSelected = true;
       Change.OutDBName = gxDialog.Name;
