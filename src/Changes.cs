@@ -909,8 +909,7 @@ namespace SDEChanges
         }
 
         /// <summary>
-        /// Values are not persisted or compared numerically in the shown code; only the names are
-        /// used.
+        /// Values are not persisted or compared numerically; only the names are used.
         /// </summary>
         public enum ChangeType
         {
